@@ -37,6 +37,7 @@ namespace ALRINO.Scheduler.Tests
 		{
 			Assert.Equal("12.5125", Typed(new HmsTextBox(), "12:30:45"));
 			Assert.Equal(-3.2583333333, double.Parse(Typed(new HmsTextBox(), " -3 15 30")), 9);
+			Assert.Equal("1.5", Typed(new HmsTextBox(), "1h 30m"));
 		}
 
 		[Fact]
@@ -52,6 +53,7 @@ namespace ALRINO.Scheduler.Tests
 			Assert.Equal("12.5125", Typed(new DmsTextBox(), "12d 30m 45s"));
 			Assert.Equal("-12.5125", Typed(new DmsTextBox(), "-12 30 45"));
 			Assert.Equal("12.5", Typed(new DmsTextBox(), "12 30"));
+			Assert.Equal("12.5", Typed(new DmsTextBox(), "12d 30m"));
 		}
 
 		[Fact]
@@ -74,7 +76,7 @@ namespace ALRINO.Scheduler.Tests
 			{
 				box.Text = "abc";
 				Assert.Equal(message, Shown(box));
-				Assert.Equal(message, Typed(box, "12:xx"));
+				Assert.Equal(message, Typed(box, "1.2.3"));
 				box.Text = "";
 				Assert.Equal("", Shown(box));
 				Assert.Equal("", Typed(box, "  "));

@@ -85,7 +85,7 @@ namespace ALRINO.Scheduler
 				}
 
 				// Split the string into consituent parts
-				string[] words = Regex.Split(inputText, @"[^0-9\.]+");
+				string[] words = Regex.Split(Regex.Replace(inputText, @"[^0-9\.]+$", ""), @"[^0-9\.]+");
 				if (words.Length < 1)
 				{
 					return "";
@@ -271,7 +271,7 @@ namespace ALRINO.Scheduler
 				}
 
 				// Split the string into consituent parts
-				string[] words = Regex.Split(inputText, @"[^0-9\.]+");
+				string[] words = Regex.Split(Regex.Replace(inputText, @"[^0-9\.]+$", ""), @"[^0-9\.]+");
 				if (words.Length < 1)
 				{
 					return "";
