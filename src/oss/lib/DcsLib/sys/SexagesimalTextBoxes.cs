@@ -121,7 +121,7 @@ namespace ALRINO.Scheduler
 			}
 			set
 			{
-				double totalSeconds;
+				double remainder;
 
 				// Get out if the value is 0 length
 				if (value.Length == 0)
@@ -133,7 +133,7 @@ namespace ALRINO.Scheduler
 				// Convert the double to some numbers
 				try
 				{
-					totalSeconds = System.Convert.ToDouble(value);
+					remainder = System.Convert.ToDouble(value);
 				}
 				catch (Exception e)
 				{
@@ -141,15 +141,15 @@ namespace ALRINO.Scheduler
 					return;
 				}
 				bool isNegative = false;
-				if (totalSeconds < 0)
+				if (remainder < 0)
 				{
 					isNegative = true;
-					totalSeconds = -totalSeconds;
+					remainder = -remainder;
 				}
-				short hour = (short)Math.Floor(totalSeconds);
-				totalSeconds = (totalSeconds - hour)*60;
-				short minute = (short)Math.Floor(totalSeconds);
-				totalSeconds = (totalSeconds - minute)*60;
+				short hour = (short)Math.Floor(remainder);
+				remainder = (remainder - hour)*60;
+				short minute = (short)Math.Floor(remainder);
+				remainder = (remainder - minute)*60;
 				string format = "00";
 				if (m_numDecimals > 0)
 				{
@@ -161,9 +161,9 @@ namespace ALRINO.Scheduler
 				}
 
 				// Round seconds up to next minute if seconds is rounded to 60.0
-				if (totalSeconds.ToString(format).Substring(0, 2) == "60")
+				if (remainder.ToString(format).Substring(0, 2) == "60")
 				{
-					totalSeconds = 0;
+					remainder = 0;
 					minute += 1;
 				}
 
@@ -176,7 +176,7 @@ namespace ALRINO.Scheduler
 
 				// Create the string
 				string output = hour.ToString("00") + ":" + minute.ToString("00") + ":" +
-					totalSeconds.ToString(format);
+					remainder.ToString(format);
 
 				// Reconstruct the negative sign
 				if (isNegative)
@@ -307,7 +307,7 @@ namespace ALRINO.Scheduler
 			}
 			set
 			{
-				double totalSeconds;
+				double remainder;
 
 				// Get out if the value is 0 length
 				if (value.Length == 0)
@@ -319,7 +319,7 @@ namespace ALRINO.Scheduler
 				// Convert the double to some numbers
 				try
 				{
-					totalSeconds = System.Convert.ToDouble(value);
+					remainder = System.Convert.ToDouble(value);
 				}
 				catch (Exception e)
 				{
@@ -327,15 +327,15 @@ namespace ALRINO.Scheduler
 					return;
 				}
 				bool isNegative = false;
-				if (totalSeconds < 0)
+				if (remainder < 0)
 				{
 					isNegative = true;
-					totalSeconds = -totalSeconds;
+					remainder = -remainder;
 				}
-				short deg = (short)Math.Floor(totalSeconds);
-				totalSeconds = (totalSeconds - deg)*60;
-				short minute = (short)Math.Floor(totalSeconds);
-				totalSeconds = (totalSeconds - minute)*60;
+				short deg = (short)Math.Floor(remainder);
+				remainder = (remainder - deg)*60;
+				short minute = (short)Math.Floor(remainder);
+				remainder = (remainder - minute)*60;
 				string format = "00";
 				if (m_numDecimals > 0)
 				{
@@ -347,9 +347,9 @@ namespace ALRINO.Scheduler
 				}
 
 				// Round seconds up to next minute if seconds is rounded to 60.0
-				if (totalSeconds.ToString(format).Substring(0, 2) == "60")
+				if (remainder.ToString(format).Substring(0, 2) == "60")
 				{
-					totalSeconds = 0;
+					remainder = 0;
 					minute += 1;
 				}
 
@@ -362,7 +362,7 @@ namespace ALRINO.Scheduler
 
 				// Create the string
 				string output = deg.ToString("00") + "d " + minute.ToString("00") + "m " +
-					totalSeconds.ToString(format) + "s";
+					remainder.ToString(format) + "s";
 
 				// Reconstruct the negative sign
 				if (isNegative)
